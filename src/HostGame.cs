@@ -24,6 +24,12 @@ public class HostGame : MonoBehaviour
     {
         roomName = _name;
     }
+
+    public void CreateRoom()
+    {
+        // the host starts when the matchmaker answers
+        networkManager.matchMaker.CreateMatch(roomName, roomSize, true, "", "", "", 0, 0, networkManager.OnMatchCreate);
+    }
    
   
 }

@@ -11,6 +11,9 @@ public partial class MinimapFollow : MonoBehaviour
     /// </summary>
     public float maxZoom = 10f;
     public float zoomLimiter = 50f;
+    // the camera's distance from the players' centre
+    public Vector3 offset;
+    Vector3 velocity;
 
     Transform[] targets;
     Camera cam;

@@ -34,6 +34,8 @@ public partial class SinglePlayer : MonoBehaviour {
 	private const string WALK_ANIMATION_BOOL = "walk";
 	private const string ROLL_ANIMATION_BOOL = "roll";
 	public float record;
+	// where RpcRespawn puts the player, set by the death floor last hit
+	public Vector3 spawn;
  public GameObject animGuy;
 	public GameObject SunHat;
 	public GameObject NavyParadeHat;

@@ -1,0 +1,44 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// plays the build's scenes through the example's own builders and typed commands
+public static class Game
+{
+    public static void Open(string scene, params string[] commands)
+    {
+        Engine.Reset();
+        Scenes.Register();
+        Do(commands);
+        SceneManager.LoadScene(scene);
+        Engine.Run(2 * Engine.Step);
+    }
+
+    // the lobby, then a hosted room: the Online scene with the local player
+    public static GameObject Host(params string[] commands)
+    {
+        Open("LoginMenu", commands);
+        Do("click SetRoomName room1", "click CreateRoom", "wait 0.04");
+        return Script<Player>().gameObject;
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            global::Host.Do(command);
+        }
+    }
+
+    public static GameObject Find(string name) => global::Host.Find(name);
+    public static T Get<T>(string name) => Find(name).GetComponent<T>();
+    public static string Text(string name) => Get<Text>(name).text;
+    public static bool Shown(string name) => Find(name).activeSelf;
+    public static bool Playing(string name) => Get<AudioSource>(name).isPlaying;
+    public static T Script<T>() => Engine.All().SelectMany(g => g.GetComponents<T>()).First();
+    public static int Count(string name) => Engine.All().Count(g => g.name == name);
+}
