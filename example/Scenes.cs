@@ -135,6 +135,7 @@ public static class Scenes
         Make("MinimapCamera").AddComponent<MinimapFollow>().offset = new Vector3(0, 0, -10);
         Make("HUD", typeof(Text), typeof(HUD));
         Make("containment", typeof(BoxCollider)).layer = 10;
+        Tagged("floor", typeof(BoxCollider));
         Make("Ignorebox", typeof(Ignorebox));
         Make("LightScript", typeof(LightScript));
     }

@@ -35,10 +35,9 @@ namespace DatabaseControl
 {
     public static class DCF
     {
-        // answers as the service does, after a request: "Success", or an error word
+        // answers as the service's request does: "Success", or an error word
         public static IEnumerator Login(string username, string password)
         {
-            yield return null;
             yield return string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password) ? "Error" : "Success";
         }
     }

@@ -34,6 +34,17 @@ public static class Game
         }
     }
 
+    // a skull ball goes after its six seconds, another once it is at y <= 44
+    public static void BallsGo(GameObject ball, string wait)
+    {
+        Do(wait);
+        Assert.True(ball == null);
+        GameObject low = Find("skullball(Clone)");
+        low.transform.position = new Vector3(0, 44, 0);
+        Do("wait 0.02");
+        Assert.True(low == null);
+    }
+
     public static GameObject Find(string name) => global::Host.Find(name);
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
     public static string Text(string name) => Get<Text>(name).text;

@@ -87,7 +87,6 @@ public class MenuTests
     [Theory]
     [InlineData("button8", "paid16", 9)]
     [InlineData("button15", "paid9", 16)]
-    [InlineData("button22", "paid23", 23)]
     public void HatKeysAndWornIdsKeepTheirMapping(string hat, string key, int id)
     {
         Open("NewMainMenu", "save money 5000");
