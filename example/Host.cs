@@ -69,11 +69,13 @@ public static class Host
                 Engine.Axis("Horizontal", float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "touch":
-                Engine.Touch(Find(words[1]), Find(words[2]));
+                GameObject[] touching = Pair(words);
+                Engine.Touch(touching[0], touching[1]);
                 Engine.Frame();
                 break;
             case "hit":
-                Engine.Hit(Find(words[1]), Find(words[2]));
+                GameObject[] hitting = Pair(words);
+                Engine.Hit(hitting[0], hitting[1]);
                 Engine.Frame();
                 break;
             case "wait":
@@ -83,7 +85,7 @@ public static class Host
                 Save(words[1], words[2]);
                 break;
             case "show":
-                Console.WriteLine(Describe(Find(words[1])));
+                Console.WriteLine(Describe(Find(string.Join(" ", words.Skip(1)))));
                 break;
             case "prefs":
                 foreach (KeyValuePair<string, object> pair in Engine.Prefs)
@@ -115,11 +117,27 @@ public static class Host
         }
     }
 
+    public static GameObject Find(string name) => Lookup(name) ?? throw new ArgumentException("no object " + name);
+
     // an object by name, else by tag; a shown one before a hidden one
-    public static GameObject Find(string name)
+    static GameObject Lookup(string name)
     {
         GameObject[] all = Engine.All().OrderBy(g => !g.activeInHierarchy).ToArray();
-        return all.FirstOrDefault(g => g.name == name) ?? all.FirstOrDefault(g => g.tag == name) ?? throw new ArgumentException("no object " + name);
+        return all.FirstOrDefault(g => g.name == name) ?? all.FirstOrDefault(g => g.tag == name);
+    }
+
+    // the two objects a contact names, whose names may hold spaces ("Player 3")
+    static GameObject[] Pair(string[] words)
+    {
+        for (int i = 2; i < words.Length; i++)
+        {
+            GameObject[] pair = { Lookup(string.Join(" ", words[1..i])), Lookup(string.Join(" ", words[i..])) };
+            if (pair[0] != null && pair[1] != null)
+            {
+                return pair;
+            }
+        }
+        throw new ArgumentException("no such pair of objects: " + string.Join(" ", words[1..]));
     }
 
     static void Click(string button, string[] args)
