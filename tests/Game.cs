@@ -45,6 +45,15 @@ public static class Game
         Assert.True(low == null);
     }
 
+    // a shot's velocity, fired with its spawn point turned to face +x and gravity off
+    public static Vector3 Shoot(string spawn, string click)
+    {
+        Physics.gravity = Vector3.zero;
+        Find(spawn).transform.rotation = Quaternion.Euler(0, 90, 0);
+        Do(click);
+        return Get<Rigidbody>("bullet(Clone)").velocity;
+    }
+
     public static GameObject Find(string name) => global::Host.Find(name);
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
     public static string Text(string name) => Get<Text>(name).text;

@@ -160,10 +160,7 @@ public class MenuTests
     public void DemoShotFliesAlongSpawnForward()
     {
         Open("NewMainMenu");
-        Physics.gravity = Vector3.zero;
-        Find("bulletspawn").transform.rotation = Quaternion.Euler(0, 90, 0);
-        Do("click spInfo.SingleShoot");
-        Vector3 velocity = Get<Rigidbody>("bullet(Clone)").velocity;
+        Vector3 velocity = Shoot("bulletspawn", "click spInfo.SingleShoot");
         Assert.Equal(10, velocity.x, 3);
         Assert.Equal(0, velocity.z, 3);
     }

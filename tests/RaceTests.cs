@@ -92,10 +92,7 @@ public class RaceTests
     public void ShotFliesFromBulletSpawn()
     {
         Open("trysingle2");
-        Physics.gravity = Vector3.zero;
-        Find("bulletSpawn").transform.rotation = Quaternion.Euler(0, 90, 0);
-        Do("click SinglePlayer.SingleShoot");
-        Assert.Equal(21, Get<Rigidbody>("bullet(Clone)").velocity.x, 3);
+        Assert.Equal(21, Shoot("bulletSpawn", "click SinglePlayer.SingleShoot").x, 3);
         Assert.True(Playing("shoot"));
     }
 
