@@ -150,15 +150,7 @@ public static class Scenes
         return points;
     }
 
-    static GameObject Make(string name, params Type[] parts)
-    {
-        GameObject g = new GameObject(name);
-        foreach (Type part in parts)
-        {
-            g.AddComponent(part);
-        }
-        return g;
-    }
+    static GameObject Make(string name, params Type[] parts) => Make(new GameObject(name), parts);
 
     static GameObject Tagged(string nameAndTag, params Type[] parts)
     {
