@@ -15,6 +15,7 @@ public static class Host
 {
     const string Help = @"commands:
   click METHOD [ARGS]   a button: a public method of a script in the scene (Script.METHOD picks one)
+                        """" is an empty argument
   key up|down           a key pressed for one frame
   axis VALUE            the Horizontal axis, from -1 to 1, until changed
   touch A B             a trigger contact between two objects, named by name or tag
@@ -148,7 +149,7 @@ public static class Host
             MethodInfo method = script.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[^1] && m.GetParameters().Length == args.Length);
             if (method != null && (parts.Length == 1 || script.GetType().Name == parts[0]))
             {
-                object[] values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+                object[] values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i] == "\"\"" ? "" : args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
                 method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, values, null);
                 return;
             }

@@ -14,10 +14,12 @@ public static class Program
         Console.WriteLine("type help for the commands");
         for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit";)
         {
-            if (line.Trim() != "")
+            // text after # is a comment
+            string command = line.Split('#')[0];
+            if (command.Trim() != "")
             {
                 Console.WriteLine("> " + line);
-                Host.Do(line);
+                Host.Do(command);
             }
         }
     }

@@ -16,11 +16,10 @@ public class OnlineTests
     {
         UserAccountManager.IsLoggedIn = false;
         Open("LoginMenu");
-        UserAccountManager.instance.LogIn("", "secret");
-        UserAccountManager.instance.LogIn("alice", "");
-        Do("wait 0.1");
+        Do("click LogIn \"\" secret", "click LogIn alice \"\"", "wait 0.1");
         Assert.False(UserAccountManager.IsLoggedIn);
         Assert.Equal("", Text("usernameText"));
+        Assert.Equal("", PlayerPrefs.GetString("Name"));
         Do("click LogIn alice secret", "wait 0.04");
         Assert.True(UserAccountManager.IsLoggedIn);
         Assert.Equal("alice", Text("usernameText"));

@@ -183,6 +183,15 @@ public class RaceTests
         Assert.True(Get<Canvas>("controls").enabled && Shown("QuitButton"));
     }
 
+    // a scene loaded by a click has its scripts started before the next contact
+    [Fact]
+    public void DeathFloorRightAfterARestart()
+    {
+        Open("trysingle2", "save finishedtutorial 1");
+        Do("click RestartGame", "hit Player deathfloor1");
+        Assert.Equal("deathroll", Get<Animation>("guy").clip);
+    }
+
     [Theory]
     [InlineData("deathfloor2", 155, 21)]
     [InlineData("DeathFloor", 9, 80)]
