@@ -51,6 +51,7 @@ public class LightCollision : NetworkBehaviour {
 	public GameObject timerbutton;
     public int minesleft = 3;
 	public int timeleft;
+    GameObject shieldobj;
     void Start()
     {
         // A stored hat of 0 means no hat was chosen, so the player falls back to hat 1, the
@@ -62,8 +63,12 @@ public class LightCollision : NetworkBehaviour {
         }
 
         // Clears the refill marker so a power used in an earlier session cannot be fired again
-        // before this match's power has been used once.
-        PlayerPrefs.SetInt("refill", 0);
+        // before this match's power has been used once. Only the local player's copy clears it, so
+        // a player who joins later does not take away this player's recharge.
+        if (isLocalPlayer)
+        {
+            PlayerPrefs.SetInt("refill", 0);
+        }
        
     }
     public void StartSpecialButton()
@@ -755,6 +760,7 @@ public class LightCollision : NetworkBehaviour {
     {
         GameObject tmp = (GameObject)Instantiate(Shield, me.position, me.rotation);
         tmp.transform.SetParent(body);
+        shieldobj = tmp;
         gameObject.tag = "invince";
         Rpctag();
     }
@@ -770,19 +776,22 @@ public class LightCollision : NetworkBehaviour {
         }
         GameObject tmp = (GameObject)Instantiate(Shield, me.position, me.rotation);
         tmp.transform.SetParent(body);
+        shieldobj = tmp;
     }
     [Command]
     void CmdTagchangeback()
     {
-        // Gives the player back its normal "Player" tag on the server and, through the Rpc, on
-        // every client. The shield object made in CmdTagchange is not removed here.
+        // Gives the player back its normal "Player" tag and removes the shield object on the
+        // server and, through the Rpc, on every client.
         gameObject.tag = "Player";
+        Destroy(shieldobj);
         Rpctagback();
     }
     [ClientRpc]
     void Rpctagback()
     {
         gameObject.tag = "Player";
+        Destroy(shieldobj);
     }
     /// <summary>
     /// Runs on the owning client and sends the tag reset through a Command after the 10 second

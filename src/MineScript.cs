@@ -20,7 +20,11 @@ public class MineScript : NetworkBehaviour
 
         //Gets the players collider to make a connection between mine and player to prevent it from instahitting, and ignor eachother
 
-        Physics.IgnoreCollision(GetComponent<Collider>(), obj.GetComponentInChildren<SphereCollider>());
+        // the player may have left or not be spawned here yet, and then there is nothing to ignore
+        if (obj != null)
+        {
+            Physics.IgnoreCollision(GetComponent<Collider>(), obj.GetComponentInChildren<SphereCollider>());
+        }
     }
       // Update is called once per frame
     void Update()

@@ -64,6 +64,8 @@ public class NewScore : NetworkBehaviour
     }
     void OnChangedScore(int score)
     {
+        // with a hook the SyncVar is not set on clients, so the hook keeps the new score
+        currentScore = score;
 
         //outputs the held score into the score text, for UI , that shows only on player/gives a visual no of score remaining on the level
         scoreText.text = string.Empty + score;

@@ -96,10 +96,10 @@ public GameObject bulletPrefab;
 		GameObject instancedReadytxt = Instantiate(readytxt, transform.position, transform.rotation) as GameObject;
 		record = PlayerPrefs.GetFloat("Highscore");
    
-       // Formats seconds as mm:ss:cc. For example, 125.37 gives "02", then 5.37 formatted as "05",
-       // then 37, which is "02:05:37". The seconds are rounded by ToString, so 59.6 shows as "60".
+       // Formats seconds as mm:ss:cc. For example, 125.37 gives "02", then 5 formatted as "05",
+       // then 37, which is "02:05:37". The seconds are cut to whole ones, so 59.6 shows as "59".
        string minutes = ((int) record / 60).ToString("00");
-        string seconds = (record % 60).ToString("00");
+        string seconds = ((int) record % 60).ToString("00");
 		string milliseconds = ((int)(record * 100) % 100).ToString("00");
 		Highscore.text= minutes + ":" + seconds + ":" + milliseconds;
 		GetPlayer();
@@ -150,7 +150,7 @@ void Update () {
         time = Time.time - startTime;
  
         string minutes = ((int) time / 60).ToString("00");
-        string seconds = (time % 60).ToString("00");
+        string seconds = ((int) time % 60).ToString("00");
 		string milliseconds = ((int)(time * 100) % 100).ToString("00");
 		TimerText.text= minutes + ":" + seconds + ":" + milliseconds;
     }
@@ -392,7 +392,7 @@ void Update () {
 						{
 							PlayerPrefs.SetFloat("Highscore",time);
 							string minutes = ((int)time / 60).ToString("00");
-							string seconds = (time % 60).ToString("00");
+							string seconds = ((int)time % 60).ToString("00");
 							string milliseconds = ((int)(time * 100) % 100).ToString("00");
 							Highscore.text= minutes + ":" + seconds + ":" + milliseconds;
 							finishedtext.text = "New Record!";
@@ -461,7 +461,7 @@ void Update () {
 					
 						wincan.gameObject.SetActive(true);
 								string minutes = ((int)time / 60).ToString("00");
-							string seconds = (time % 60).ToString("00");
+							string seconds = ((int)time % 60).ToString("00");
 							string milliseconds = ((int)(time * 100) % 100).ToString("00");
 							Highscore.text= minutes + ":" + seconds + ":" + milliseconds;
 							finishedtext.text = "Great Job! You have finished the tutorial";
@@ -470,6 +470,8 @@ void Update () {
 						moneyText.text = "+$50";
 			// Returns to the menu after 4 seconds so the finish screen can be seen first.
 			StartCoroutine(Gotomain());
+			// Untagging the finish stops a second contact from paying again or going back twice.
+			other.gameObject.tag = "Untagged";
 		}
     }
 	

@@ -100,6 +100,7 @@ public class singleplayeritems : MonoBehaviour
         UmbrellaHat.GetComponent<Image>().color = Color.white;
         Propeler.GetComponent<Image>().color = Color.white;
         NavyParadeHat.GetComponent<Image>().color = Color.white;
+        Bucket.GetComponent<Image>().color = Color.white;
         Party.GetComponent<Image>().color = Color.white;
         Christmas.GetComponent<Image>().color = Color.white;
         Fancy.GetComponent<Image>().color = Color.white;
@@ -147,6 +148,11 @@ public class singleplayeritems : MonoBehaviour
         if (PlayerPrefs.GetInt("player") == 6)
             {
                 NavyParadeHat.GetComponent<Image>().color = new Color(0, 255, 255);
+
+        }
+        if (PlayerPrefs.GetInt("player") == 7)
+            {
+                Bucket.GetComponent<Image>().color = new Color(0, 255, 255);
 
         }
         if (PlayerPrefs.GetInt("player") == 8)
@@ -264,6 +270,10 @@ public class singleplayeritems : MonoBehaviour
         if (PlayerPrefs.GetInt("paid6") == 1)
         {
             GameObject.Find("paid6").SetActive(false);
+        }
+        if (PlayerPrefs.GetInt("paid7") == 1)
+        {
+            GameObject.Find("paid7").SetActive(false);
         }
         if (PlayerPrefs.GetInt("paid8") == 1)
         {

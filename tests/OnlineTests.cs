@@ -166,7 +166,7 @@ public class OnlineTests
     public void ShieldMakesInvincibleThenRecharges()
     {
         GameObject player = Host("save weapon 1");
-        Do("wait 6", "click SpecialWeapon");
+        Do("wait 6", "click SpecialWeapon", "join");
         Assert.Equal("invince", player.tag);
         Assert.Equal("Shield(Clone)", Find("body").transform.GetChild(1).gameObject.name);
         Assert.False(Shown("SpecialButton"));
@@ -178,6 +178,7 @@ public class OnlineTests
         Assert.Equal("89", Text("timertext"));
         Do("wait 9");
         Assert.Equal("Player", player.tag);
+        Assert.Equal(0, Count("Shield(Clone)"));
         Assert.True(Playing("start"));
         Do("wait 80");
         Assert.False(Shown("timerbutton"));
@@ -185,6 +186,7 @@ public class OnlineTests
         Assert.Equal("0", Text("timertext"));
         Do("click SpecialWeapon");
         Assert.Equal("invince", player.tag);
+        Assert.Equal(1, Count("Shield(Clone)"));
     }
 
     [Fact]

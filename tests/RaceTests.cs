@@ -35,6 +35,10 @@ public class RaceTests
         Assert.True(Playing("startding") && Playing("start"));
         Do("wait 3");
         Assert.StartsWith("00:03:", Text("TimerText"));
+        Do("wait 0.7");
+        Assert.StartsWith("00:03:", Text("TimerText"));
+        Open("trysingle2", "save Highscore 59.6");
+        Assert.Equal("00:59:60", Text("Highscore"));
     }
 
     [Fact]
@@ -123,6 +127,7 @@ public class RaceTests
         Do("wait 6.5", "touch Player WinnerBall");
         float time = PlayerPrefs.GetFloat("Highscore");
         Assert.Equal(0.5f, time, 1);
+        Assert.StartsWith("00:00:", Text("Highscore"));
         Assert.Equal("New Record!", Text("finishedtext"));
         Assert.Equal(100, PlayerPrefs.GetInt("money"));
         Assert.Equal("+$100", Text("moneyText"));
